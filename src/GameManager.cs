@@ -167,7 +167,7 @@ public class GameManager : Singleton<GameManager>
 
 		if(!PlayerPrefs.HasKey("CharacterTwoVideo"))
 		{
-			PlayerPrefs.SetInt("CharacterOneVideo",0);
+			PlayerPrefs.SetInt("CharacterTwoVideo",0);
 		}
 
 		if(!PlayerPrefs.HasKey("CharacterThreeVideo"))

@@ -557,10 +557,10 @@ public class HairTransplant : BaseMenu {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.button3);
         // Pauses scaled time: WaitForSeconds, Invoke and scaled tweens in this level stop until
         // timeScale is set back.
-        Time.timeScale = 0;
         // Once the report is up, the popup is not shown.
         if (!report.activeSelf)
         {
+            Time.timeScale = 0;
             Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.QuitPopUp);
         }
     }

@@ -627,9 +627,9 @@ else if(GameManager.Instance.CheckStatus == 1)
 		Debug.Log("Why am called ??? ->  " + gameObject.name);
 		// Invoke delays and WaitForSeconds in this class run on scaled time, so they stall while
 		// timeScale is 0. The CrossFadeAlpha calls pass ignoreTimeScale and keep running.
-		Time.timeScale = 0;
 		if (!report.activeSelf)
 		{
+			Time.timeScale = 0;
 			MenuManager.Instance.PushMenu(GameManager.GameState.QuitPopUp);
 		}
 	}

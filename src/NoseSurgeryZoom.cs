@@ -197,4 +197,13 @@ public class NoseSurgeryZoom : BaseMenu
         Steps.GetComponent<TweenPosition>().PlayForward();
     }
 
+    /// <summary>
+    /// Last step, once the bone platter is in place: NoseSurgery, still on screen below, carries on.
+    /// </summary>
+    public void BackToNoseSurgery()
+    {
+        Singleton<GameManager>.Instance.isBackFromNoseSurgeryZoom = true;
+        Singleton<MenuManager>.Instance.PopMenu();
+    }
+
 }

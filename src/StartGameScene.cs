@@ -9,6 +9,8 @@ using ConsoliSDK;
 public class StartGameScene : BaseMenu {
 	public GameObject FullUpgrade;
 	private void Start () {
+		// GameManager hides this button when a restore succeeds.
+		Singleton<GameManager>.Instance.FullUpgrade = FullUpgrade;
 		if (PlayerPrefs.GetInt ("RemoveAds") == 1) {
 			FullUpgrade.SetActive (false);
 		}
