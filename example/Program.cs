@@ -52,7 +52,7 @@ public static class Scene
 			}),
 			Menu<NoseSurgery>(S.NoseSurgery, m =>
 			{
-				Off(m, "report", "NextButton");
+				Off(m, "report", "NextButton", "marker", "iodine", "scissor", "injection", "cutter", "clipperOne", "clipperTwo", "stitchesTool", "pointedHand", "HandOne");
 				Child(Child(m, "Steps"), "label");
 				for (int i = 1; i <= 5; i++)
 				{
@@ -64,14 +64,15 @@ public static class Scene
 					cut.ProgressBar = Child(m, "InnerProgressBar").gameObject;
 					Fill(cut, m);
 				}
-				Child(m, "InnerProgressBar").parent = Child(m, "ProgressBar");
 				Child(m, "InnerProgressBar").GetComponent<Image>().fillAmount = 0;
+				Child(m, "InnerProgressBar").parent = Child(m, "ProgressBar");
 				Handler<NoseHit>(m, "noseHit");
 			}),
 			Menu<NoseSurgeryZoom>(S.NoseSurgeryZoom, m =>
 			{
 				Child(Child(m, "Steps"), "label");
 				Child(Child(m, "gluGun"), "glue");
+				Off(m, "gluGun", "bonePlatter");
 			}, true),
 			Menu<LevelSelectionScene>(S.LevelSelectionScene, m =>
 			{
@@ -101,7 +102,7 @@ public static class Scene
 				Child(m, "injection").name = "2_Injection";
 				Child(m, "towel").name = "3_Towel";
 				foreach (string zone in new[] { "character", "UperOneHit", "UperTwoHit", "lowerOneHit", "lowerTwoHit", "sweatingDrop" }) Handler<LipsHit>(m, zone);
-				Off(m, "report");
+				Off(m, "report", "2_Injection", "3_Towel");
 			}),
 			Menu<HairTransplant>(S.HairTransplant, m =>
 			{
@@ -109,7 +110,7 @@ public static class Scene
 					Child(m, tool.Split('=')[0]).name = tool.Split('=')[1];
 				Handler<HairTransplantHit>(m, "headHit");
 				Handler<HairTransplantHit>(m, "skin");
-				Off(m, "report");
+				Off(m, "report", "2_Trimmer", "3_Cutter", "3_Iodine", "4_Scissor", "5_Plate", "6_needle", "7_Machine", "8_HairMachine");
 			}),
 			Menu<BaseMenu>(S.HairSampling, m =>
 			{
@@ -200,14 +201,14 @@ public static class Scene
 	public static BaseMenu Top => Engine.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<BaseMenu>())
 		.LastOrDefault(m => m != null && m.state == GameManager.Instance.Stack_Peek);
 
-	// An object by name, or by a path such as Bandages/2: on screen first, then one hidden in a menu
-	// on screen, then any.
+	// An object by name, or by a path such as Bandages/2: in the top menu first, then on screen,
+	// then hidden in a menu on screen, then any.
 	public static GameObject Find(string name)
 	{
 		string[] path = name.Split('/');
 		if (path.Length > 1) return Find(path[0]).transform.Find(path[1])?.gameObject ?? throw new ArgumentException("no object named " + name);
-		return Engine.Objects.Where(g => g.name == name).OrderByDescending(g => g.activeInHierarchy).ThenByDescending(g => Root(g).activeSelf)
-			.FirstOrDefault() ?? throw new ArgumentException("no object named " + name);
+		return Engine.Objects.Where(g => g.name == name).OrderByDescending(g => Root(g) == Top?.gameObject).ThenByDescending(g => g.activeInHierarchy)
+			.ThenByDescending(g => Root(g).activeSelf).FirstOrDefault() ?? throw new ArgumentException("no object named " + name);
 	}
 
 	static GameObject Root(GameObject g) => g.transform.parent == null ? g : Root(g.transform.parent.gameObject);
@@ -248,7 +249,7 @@ public static class Scene
 	// A drag: press, move onto the target (drop) or pass over it (rub), release.
 	static void Drag(GameObject tool, GameObject target, bool passOver)
 	{
-		if (tool.GetComponent<UIDragObject>()?.enabled != true)
+		if (!tool.activeInHierarchy || tool.GetComponent<UIDragObject>()?.enabled != true)
 		{
 			Console.WriteLine(tool.name + " cannot be dragged now");
 			return;

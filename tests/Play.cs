@@ -20,13 +20,13 @@ static class Play
 		foreach (string command in commands) Scene.Run(command);
 	}
 
-	// Runs the commands and returns what they logged.
-	public static string Log(params string[] commands)
+	// Returns what the game logged meanwhile.
+	public static string Log(Action play)
 	{
 		TextWriter console = Console.Out;
 		var log = new StringWriter();
 		Console.SetOut(log);
-		try { Do(commands); }
+		try { play(); }
 		finally { Console.SetOut(console); }
 		return log.ToString();
 	}

@@ -26,7 +26,7 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			var scripts = GameObject.all.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+			var scripts = GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
 			foreach (MonoBehaviour b in scripts)
 				if (Live(b) && !b.started)
 				{
