@@ -207,7 +207,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public Transform Find(string name) => children.FirstOrDefault(c => c.name == name);
 	}

@@ -14,7 +14,7 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 	}
 
-	public enum KeyCode { None, Escape, Return, Space }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
@@ -82,7 +82,6 @@ namespace UnityEngine
 		public static Vector3 one => new Vector3(1, 1, 1);
 		public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
 	}
 
 	public struct Quaternion
