@@ -143,10 +143,14 @@ public static class Scene
 		foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			Type type = f.FieldType;
-			if (f.GetValue(owner) is UnityEngine.Object || f.GetValue(owner) is Array { Length: > 0 }) continue;
+			object value = f.GetValue(owner);
+			if (value is UnityEngine.Object || value is Array { Length: > 0 }) continue;
 			if (type == typeof(GameObject)) f.SetValue(owner, Child(home, f.Name).gameObject);
 			else if (typeof(Component).IsAssignableFrom(type))
-				f.SetValue(owner, Child(home, f.Name).gameObject.GetComponent(type) ?? Child(home, f.Name).gameObject.AddComponent(type));
+			{
+				GameObject placeholder = Child(home, f.Name).gameObject;
+				f.SetValue(owner, placeholder.GetComponent(type) ?? placeholder.AddComponent(type));
+			}
 			else if (type == typeof(Sprite) || type == typeof(AudioClip)) f.SetValue(owner, Asset(type, f.Name));
 			else if (type == typeof(Sprite[]) || type == typeof(AudioClip[]))
 			{

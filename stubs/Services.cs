@@ -57,7 +57,7 @@ public static class SimplePool
 		GameObject obj = copies.FirstOrDefault(c => !c.activeSelf);
 		if (obj == null)
 		{
-			obj = UnityEngine.Object.Instantiate(prefab, position, rotation);
+			obj = UnityEngine.Object.Instantiate(prefab);
 			copies.Add(obj);
 		}
 		obj.transform.localPosition = position;

@@ -38,15 +38,6 @@ namespace UnityEngine
 			return (T)copies[original];
 		}
 
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			T copy = Instantiate(original);
-			Transform t = (copy as GameObject)?.transform ?? ((Component)(Object)copy).transform;
-			t.localPosition = position;
-			t.localRotation = rotation;
-			return copy;
-		}
-
 		public static void Destroy(Object obj)
 		{
 			(obj as GameObject)?.Kill();
