@@ -148,6 +148,7 @@ public class NoseSurgery : BaseMenu
 		checkBandage = false;
 		GameManager.Instance.isClipperOne = false;//bools to check clippers for color turn
 		GameManager.Instance.isClipperTwo = false;
+		GameManager.Instance.countcuts = 0;
 		SoundManager.Instance.StopBgSound();
 		SoundManager.Instance.PlayBackGround(0);
 		GameManager.Instance.isBack = true;
@@ -246,7 +247,7 @@ public class NoseSurgery : BaseMenu
 		tray.GetComponent<TweenPosition>().PlayForward();
 		SoundManager.Instance.PlayOneShots(SoundManager.Instance.bandageApply);
 		// countcuts of 4 or more shows the pointer and steps bar. A lower value shows HandOne and
-		// the progress bar instead. OnNextButtonPress resets it to 0.
+		// the progress bar instead. Start and OnNextButtonPress reset it to 0.
 		if (GameManager.Instance.countcuts >= 4)
 		{
 			pointedHand.SetActive(true);

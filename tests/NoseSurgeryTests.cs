@@ -142,7 +142,7 @@ public class NoseSurgeryTests
 	public void QuitPopUpStopsTimeNoResumesYesReturnsToPatientSelection()
 	{
 		Start(S.CharacterSelection);
-		Do("click characterButtonOne", "LevelBack");
+		Do(Enumerable.Range(1, 4).SelectMany(cut => Rubs(cut, 6)).Prepend("click characterButtonOne").Append("LevelBack").ToArray());
 		Assert.Equal(S.QuitPopUp, Top);
 		Assert.Equal(0, Time.timeScale);
 		Do("OnNoButtonPress");
@@ -151,5 +151,8 @@ public class NoseSurgeryTests
 		Do("LevelBack", "OnYesButtonPress");
 		Assert.Equal(S.CharacterSelection, Top);
 		Assert.Equal(1, Time.timeScale);
+		Do("click characterButtonOne", "OxygenMaskPlay", "wait 2");
+		Assert.True(Active("HandOne") && Active("ProgressBar"));
+		Assert.False(Active("pointedHand"));
 	}
 }
