@@ -32,6 +32,7 @@ public static class Scene
 	{
 		Engine.Clear();
 		shown = null;
+		ConsoliAds.Instance.rewardedVideoReady = false;
 		new GameObject("GameManager").AddComponent<GameManager>().initialState = initialState;
 		SoundManager sound = new GameObject("SoundManager").AddComponent<SoundManager>();
 		Fill(sound, sound.transform);
@@ -48,11 +49,11 @@ public static class Scene
 				Button(m, "characterButtonThree", "OnCharacterThreePress", false);
 				Button(m, "characterButtonFour", "OnCharacterFourPress", false);
 				foreach (string video in new[] { "2", "3", "4" }) Button(m, video, "OnVideoButtonPress", true);
-				Off(m, "rewardedPopUp", "treatPreviousPatientPopUp", "particleTwo", "particleThree", "particleFour");
+				Off(m, "buttonback", "rewardedPopUp", "treatPreviousPatientPopUp", "particleTwo", "particleThree", "particleFour");
 			}),
 			Menu<NoseSurgery>(S.NoseSurgery, m =>
 			{
-				Off(m, "report", "NextButton", "marker", "iodine", "scissor", "injection", "cutter", "clipperOne", "clipperTwo", "stitchesTool", "pointedHand", "HandOne");
+				Off(m, "report", "NextButton", "marker", "iodine", "scissor", "injection", "cutter", "clipperOne", "clipperTwo", "stitchesTool", "pointedHand", "HandOne", "ProgressBar");
 				Child(Child(m, "Steps"), "label");
 				for (int i = 1; i <= 5; i++)
 				{
@@ -77,6 +78,7 @@ public static class Scene
 			Menu<LevelSelectionScene>(S.LevelSelectionScene, m =>
 			{
 				Off(m, "walkingOne", "walkingThree", "walkingFour", "walkingFive", "idelTwo", "idelThree", "idelFour", "idelSix", "PopUpGameOne", "PopUpGameTwo");
+				foreach (string level in new[] { "One", "Two", "Three", "Four" }) Button(m, "buttonLevel" + level, "OnCharacter" + level + "Press", true);
 				foreach (string level in new[] { "Two", "Three", "Four" })
 				{
 					Child(m, "levelLock" + level).GetComponent<SpriteButton>().enabled = false;
@@ -223,9 +225,13 @@ public static class Scene
 		if (words.Length == 0) return;
 		switch (words[0])
 		{
-			case "click": Find(words[1]).SendMessage("OnClick"); break;
+			case "click":
+				GameObject tapped = Find(words[1]);
+				if (tapped.GetComponent<BoxCollider2D>()?.enabled != false) tapped.SendMessage("OnClick"); // a tap needs an enabled collider
+				break;
 			case "drop": Drag(Find(words[1]), Find(words[2]), false); break;
 			case "rub": Drag(Find(words[1]), Find(words[2]), true); break;
+			case "video": ConsoliAds.Instance.rewardedVideoReady = words[1] == "ready"; break;
 			case "key": Engine.Press(Enum.Parse<KeyCode>(words[1])); break;
 			case "wait": Engine.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); ShowTop(); return;
 			case "show": Console.WriteLine(Describe(Find(words[1]))); return;

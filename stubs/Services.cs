@@ -15,7 +15,7 @@ public class ConsoliAds
 	public static readonly ConsoliAds Instance = new ConsoliAds();
 	public static event Action onRewardedVideoAdCompletedEvent;
 
-	// No ad network: a rewarded video is ready only when a test says so.
+	// No ad network: a rewarded video is ready only when the example's `video ready` says so.
 	public bool rewardedVideoReady;
 
 	public void ShowBanner(int index) => Debug.Log("[ConsoliAds] ShowBanner " + index);

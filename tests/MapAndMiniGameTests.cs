@@ -31,18 +31,20 @@ public class MapAndMiniGameTests
 	public void MapCharactersOpenTheirSurgeriesAndMiniGamesAndBackGoesToTheStart()
 	{
 		Start(S.LevelSelectionScene);
-		Do("OnCharacterTwoPress");
+		Do("click buttonLevelTwo", "click buttonLevelThree", "click buttonLevelFour");
+		Assert.Equal(S.LevelSelectionScene, Top);
+		Do("click buttonLevelOne");
+		Assert.Equal(S.NoseSurgery, Top);
+		Start(S.LevelSelectionScene, "levelFive=1");
+		Do("click buttonLevelTwo");
 		Assert.Equal(S.LipsSurgery, Top);
 		Do("LevelBack", "OnYesButtonPress");
 		Assert.Equal(S.CharacterSelection, Top);
-		Start(S.LevelSelectionScene);
-		Do("OnCharacterThreePress");
+		Start(S.LevelSelectionScene, "levelFive=1");
+		Do("click buttonLevelThree");
 		Assert.Equal(S.ScarSurgeryScene, Top);
-		Do("OnBackBtnPress", "OnCharacterFourPress");
+		Do("OnBackBtnPress", "click buttonLevelFour");
 		Assert.Equal(S.HairTransplant, Top);
-		Start(S.LevelSelectionScene);
-		Do("OnCharacterOnePress");
-		Assert.Equal(S.NoseSurgery, Top);
 		Start(S.LevelSelectionScene);
 		Do("MiniGameTwoPlayed");
 		Assert.Equal(S.MiniGameTwo, Top);

@@ -93,6 +93,7 @@ public class NoseSurgeryTests
 	public void ACutNeedsSixRubsAndTheFifthCutEndsTheStepThenTheXRayBringsTheMarker()
 	{
 		Start(S.NoseSurgery);
+		Do("OxygenMaskPlay", "wait 2");
 		Do(Rubs(2, 6).Concat(Rubs(1, 5)).ToArray());
 		Assert.Equal(0, GameManager.Instance.countcuts);
 		Do(Rubs(1, 1).Concat(Rubs(2, 6)).ToArray());

@@ -61,8 +61,7 @@ public class PatientSelectionTests
 		Assert.True(Active("rewardedPopUp") && Active("headingTwo"));
 		Assert.False(Active("headingOne") || Active("buttonVideo"));
 		Assert.Equal(0, Pref("CharacterTwoVideo"));
-		ConsoliAds.Instance.rewardedVideoReady = true;
-		Do("OnVideoNoButtonPress", "click 2");
+		Do("OnVideoNoButtonPress", "video ready", "click 2");
 		Assert.True(Active("headingOne") && Active("buttonVideo"));
 		Do("OnVideoYesButtonPress");
 		Assert.False(Active("rewardedPopUp") || Active("videoTwo"));

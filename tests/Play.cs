@@ -11,7 +11,6 @@ static class Play
 	{
 		PlayerPrefs.DeleteAll();
 		foreach (string pref in prefs) PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
-		ConsoliAds.Instance.rewardedVideoReady = false;
 		Scene.Build(state);
 	}
 
