@@ -282,8 +282,7 @@ public class CharacterSelection : BaseMenu {
 	public void OnVideoYesButtonPress(){
 		Debug.Log ("Yes Rewarded");
 
-		// The availability check uses index 0, but the show call uses index 2.
-		if(ConsoliAds.Instance.IsRewardedVideoAvailable(0)){
+		if(ConsoliAds.Instance.IsRewardedVideoAvailable(2)){
 			Debug.Log("Yes Available");
 			rewardedPopUp.SetActive(false);
 			ConsoliAds.Instance.ShowRewardedVideo(2);

@@ -130,14 +130,17 @@ public class LevelSelectionScene : BaseMenu
             }
         }
 
-        // Once levelFive is set every lock is gone and all four buttons are on; no walk is
-        // started.
+        // Once levelFive is set every lock is gone, the earlier idle poses are hidden and all four
+        // buttons are on; no walk is started.
         if (PlayerPrefs.GetInt("levelFive") == 1)
         {
             Debug.Log("levelFive yo ...");
             levelLockTwo.SetActive(false);
             levelLockThree.SetActive(false);
             levelLockFour.SetActive(false);
+            idelOne.SetActive(false);
+            idelTwo.SetActive(false);
+            idelFour.SetActive(false);
             idelSix.SetActive(true);
 
             buttonLevelOne.enabled = true;

@@ -15,7 +15,7 @@ public class MapAndMiniGameTests
 	[InlineData("levelThree=1 levelThreeSurgery=1", "walkingThree", "idelTwo levelLockThree", null, "buttonLevelThree")]
 	[InlineData("levelFour=1", "idelFour", "levelLockTwo levelLockThree", "levelLockFour", "buttonLevelThree")]
 	[InlineData("levelFour=1 levelFourSurgery=1", "walkingFive", "idelFour levelLockFour", null, "buttonLevelFour")]
-	[InlineData("levelFour=1 levelFive=1", "idelSix", "levelLockFour idelFour", null, "buttonLevelFour")]
+	[InlineData("levelFour=1 levelFive=1", "idelSix", "levelLockFour idelOne idelFour", null, "buttonLevelFour")]
 	public void EachFlagCombinationPicksItsOneBlock(string prefs, string shown, string hidden, string pulsing, string lit)
 	{
 		Start(S.LevelSelectionScene, prefs.Split(' '));
